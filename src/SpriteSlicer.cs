@@ -72,13 +72,15 @@ public class SpriteSlicer : MonoBehaviour
     void Start()
     {
         if (sliceOnAwake)
+        {
+            FixedUpdate(); // no FixedUpdate has set eSprite yet, and Slice reads it
             Slice();
+        }
     }
 
     void FixedUpdate()
     {
-        // Slice reads eSprite, which is only set here, so at least one FixedUpdate must have run
-        // before Slice is called.
+        // Slice reads eSprite, which is set here; Start calls this first when it slices.
         if (GetComponent<SpriteRenderer>())
             eSprite = GetComponent<SpriteRenderer>().sprite;
         else
@@ -181,10 +183,9 @@ public class SpriteSlicer : MonoBehaviour
                         //fizzle the edges of the chunks
                         if (fizzleEgdes)
                         {
-                            // Pixels near an edge lose 0.2 to 1 of their alpha. Because the low
-                            // edges use <=, even pixelsToFizzle 0 still fizzles column 0 and row
-                            // 0.
-                            if (k <= pixelsToFizzle || k >= (chunkWidth - pixelsToFizzle) || z <= pixelsToFizzle || z >= (chunkHeight - pixelsToFizzle))
+                            // The pixelsToFizzle pixels nearest each edge lose 0.2 to 1 of their
+                            // alpha.
+                            if (k < pixelsToFizzle || k >= (chunkWidth - pixelsToFizzle) || z < pixelsToFizzle || z >= (chunkHeight - pixelsToFizzle))
                             {
                                 sPixel.a -= Random.Range(.200f, 1);
                             }
