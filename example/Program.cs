@@ -185,10 +185,10 @@ public static class Program
         string sounds = string.Join(", ", level.speaker.played.Skip(heard).Select(clip => clip.name));
         heard = level.speaker.played.Count;
         System.Console.WriteLine("{0}: ship {1} at {2} scale {3:F2} | orb {4:F2} | sounds [{5}] | coins {6} | chunks {7} | sector x {8:F2} "
-            + "(active {9}), spike turned {10:F1}, vspike {11}, wedge y {12:F2} | game over {13}",
+            + "(active {9}), spike at {10} turned {11:F1}, vspike at {12} {13}, wedge at {14} | game over {15}",
             step, level.ship.activeSelf ? "whole" : "sliced", ship.position, ship.localScale.x, level.orb.transform.localScale.x, sounds,
             GameManager.coinscore, UnityEngine.Object.FindObjectsOfType<Rigidbody2D>().Length, level.section.transform.position.x,
-            level.section.activeSelf, level.spike.transform.eulerAngles.z, level.vspike.GetComponent<Animator>().state ?? "waiting",
-            level.wedge.transform.position.y, level.gameover.activeSelf ? "shown" : "hidden");
+            level.section.activeSelf, level.spike.transform.position, level.spike.transform.eulerAngles.z, level.vspike.transform.position,
+            level.vspike.GetComponent<Animator>().state ?? "waiting", level.wedge.transform.position, level.gameover.activeSelf ? "shown" : "hidden");
     }
 }
