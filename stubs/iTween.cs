@@ -57,8 +57,8 @@ public class iTween : MonoBehaviour
     // Slow at both ends: the first half climbs as 2^(20t - 10) / 2, the second half mirrors it.
     static float EaseInOutExpo(float t)
     {
-        if (t <= 0 || t >= 1)
-            return t <= 0 ? 0 : 1;
+        if (t >= 1)
+            return 1;
         return t < 0.5f ? (float)Math.Pow(2, 20 * t - 10) / 2 : 1 - (float)Math.Pow(2, 10 - 20 * t) / 2;
     }
 }
