@@ -216,7 +216,10 @@ public class SpriteSlicer : MonoBehaviour
                 // Skipped chunks get no rigidbody, so cRigidbodies can hold fewer than chunksX *
                 // chunksY entries.
                 if (emptyChunk)
+                {
+                    Destroy(chunkTexture2D);
                     continue; //we dont need to do any work on this chunk since its completely invisible
+                }
 
                 chunkTexture2D.SetPixels(chunkPixels.ToArray());
                 chunkTexture2D.Apply(false);
@@ -276,8 +279,9 @@ public class SpriteSlicer : MonoBehaviour
                         offsetX -= (chunkWidth / 2f);
                         float offsetY = ((maxY - minY) / 2f + minY);
                         offsetY -= (chunkHeight / 2f);
-                        cBoxCollider.size = new Vector2((maxX - minX) / pixelDimensions.x, (maxY - minY) / pixelDimensions.y);
-                        cBoxCollider.offset = new Vector2(offsetX / pixelDimensions.x, offsetY / pixelDimensions.y);
+                        // In the chunk's own units, as its sprite is; the chunk's scale makes them world units.
+                        cBoxCollider.size = new Vector2((maxX - minX) / eSprite.pixelsPerUnit, (maxY - minY) / eSprite.pixelsPerUnit);
+                        cBoxCollider.offset = new Vector2(offsetX / eSprite.pixelsPerUnit, offsetY / eSprite.pixelsPerUnit);
                     }
                 }
 
@@ -444,6 +448,12 @@ public class SpriteSlicer : MonoBehaviour
             yield return new WaitForSeconds(killDuration);
         }
 
+        // The chunks' textures and sprites were made at runtime and do not go with their objects.
+        foreach (SpriteRenderer sR in sprites)
+        {
+            Destroy(sR.sprite.texture);
+            Destroy(sR.sprite);
+        }
         Destroy(gameObject);
     }
 

@@ -58,11 +58,13 @@ public class SpriteSlicerTests : SceneTest
         Assert.All(chunks, c => Assert.Equal(3, c.mass));
         Assert.All(chunks, c => Assert.Equal(Math.Sign(c.transform.position.x - 1), Math.Sign(c.totalForce.x)));
         Assert.All(chunks, c => Assert.Equal(5, Math.Abs(c.totalTorque)));
+        Sprite[] pieces = chunks.Select(c => c.GetComponent<SpriteRenderer>().sprite).ToArray();
 
         Engine.Run(1.5f);
         Assert.All(chunks, c => Assert.InRange(c.GetComponent<SpriteRenderer>().color.a, 0.3f, 0.7f));
         Engine.Run(0.6f);
         Assert.Empty(Chunks());
+        Assert.All(pieces, p => Assert.True(p == null && p.texture == null));
     }
 
     [Fact]
@@ -74,6 +76,7 @@ public class SpriteSlicerTests : SceneTest
             s.splitMassAmongChunks = true;
             s.chunksHaveCollision = true;
             s.inheritParentPropterties = true;
+            s.transform.localScale = new Vector3(2, 2, 1);
         });
         Engine.Run(0.02f);
         g.GetComponent<SpriteSlicer>().Slice();
@@ -84,6 +87,7 @@ public class SpriteSlicerTests : SceneTest
         Assert.All(chunks, c => Assert.Equal(2, c.mass));
         Assert.All(chunks, c => Assert.NotNull(c.GetComponent<ParticleSystem>()));
         Assert.All(chunks, c => Assert.Null(c.GetComponent<SpriteSlicer>()));
+        // The box is in the chunk's own units, which its scale of 2 makes world units.
         BoxCollider2D box = Assert.Single(chunks[0].gameObject.GetComponents<BoxCollider2D>());
         Assert.Equal(new Vector2(0.25f, 0.25f), box.size);
         Assert.Equal(new Vector2(-0.125f, -0.125f), box.offset);
