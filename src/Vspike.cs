@@ -25,42 +25,36 @@ public class Vspike : MonoBehaviour {
     {
         // A missing key reads as 0, so with no style saved the spike falls through to the final
         // yellow.
-        int c = PlayerPrefs.GetInt("ST1");
-        if (c == 1)
+        if (PlayerPrefs.GetInt("ST1") == 1)
         {
             GetComponent<SpriteRenderer>().color = new Color32(107, 120, 116, 255);
         }
         else
         {
-            int d = PlayerPrefs.GetInt("ST2");
-            if (d == 1)
+            if (PlayerPrefs.GetInt("ST2") == 1)
             {
                 GetComponent<SpriteRenderer>().color = new Color32(255, 222, 0, 255);
             }
             else
             {
-                int e = PlayerPrefs.GetInt("ST3");
-                if (e == 1)
+                if (PlayerPrefs.GetInt("ST3") == 1)
                 {
                     GetComponent<SpriteRenderer>().color = new Color32(225, 246, 11, 255);
                 }
                 else
                 {
-                    int f = PlayerPrefs.GetInt("ST4");
-                    if (f == 1)
+                    if (PlayerPrefs.GetInt("ST4") == 1)
                     {
                         GetComponent<SpriteRenderer>().color = new Color32(187, 52, 85, 255);
                     }
                     else
                     {
-                        int g = PlayerPrefs.GetInt("ST5");
-                        if (g == 1)
+                        if (PlayerPrefs.GetInt("ST5") == 1)
                         {
                             GetComponent<SpriteRenderer>().color = new Color32(255, 222, 0, 255);
                         }
                         else {
-                            int h = PlayerPrefs.GetInt("ST6");
-                            if (h == 1)
+                            if (PlayerPrefs.GetInt("ST6") == 1)
                             {
                                 GetComponent<SpriteRenderer>().color = new Color32(255, 222, 0, 255);
                             }
@@ -84,43 +78,37 @@ public class Vspike : MonoBehaviour {
 
     void Awake()
     {
-        int c = PlayerPrefs.GetInt("ST1");
-        if (c == 1)
+        if (PlayerPrefs.GetInt("ST1") == 1)
         {
             GetComponent<SpriteRenderer>().color = new Color32(107, 120, 116, 255);
         }
         else
         {
-            int d = PlayerPrefs.GetInt("ST2");
-            if (d == 1)
+            if (PlayerPrefs.GetInt("ST2") == 1)
             {
                 GetComponent<SpriteRenderer>().color = new Color32(253, 145, 6, 255);
             }
             else
             {
-                int e = PlayerPrefs.GetInt("ST3");
-                if (e == 1)
+                if (PlayerPrefs.GetInt("ST3") == 1)
                 {
                     GetComponent<SpriteRenderer>().color = new Color32(225, 246, 11, 255);
                 }
                 else
                 {
-                    int f = PlayerPrefs.GetInt("ST4");
-                    if (f == 1)
+                    if (PlayerPrefs.GetInt("ST4") == 1)
                     {
                         GetComponent<SpriteRenderer>().color = new Color32(187, 52, 85, 255);
                     }
                     else
                     {
-                        int g = PlayerPrefs.GetInt("ST5");
-                        if (g == 1)
+                        if (PlayerPrefs.GetInt("ST5") == 1)
                         {
                             GetComponent<SpriteRenderer>().color = new Color32(255, 222, 0, 255);
                         }
                         else
                         {
-                            int h = PlayerPrefs.GetInt("ST6");
-                            if (h == 1)
+                            if (PlayerPrefs.GetInt("ST6") == 1)
                             {
                                 GetComponent<SpriteRenderer>().color = new Color32(255, 222, 0, 255);
                             }
