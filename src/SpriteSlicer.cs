@@ -228,7 +228,7 @@ public class SpriteSlicer : MonoBehaviour
                 if (inheritParentPropterties)
                 {
                     //make a new object that copies all the components and everything of the original object
-                    chunkObj = Instantiate(gameObject) as GameObject;
+                    chunkObj = Instantiate(gameObject);
                     cRenderers.Add(chunkObj.GetComponent<SpriteRenderer>());
                     chunkObj.GetComponent<SpriteRenderer>().sortingOrder = 7;
                 }
@@ -265,8 +265,8 @@ public class SpriteSlicer : MonoBehaviour
                     if (useAdvancedCollision)
                     {
                         //add a proper polygon collider to this chunk for more accurate collision
-                        PolygonCollider2D cPolygonCollier = chunkObj.AddComponent<PolygonCollider2D>();
-                        cPolygonCollier.sharedMaterial = chunkPhysMat;
+                        PolygonCollider2D cPolygonCollider = chunkObj.AddComponent<PolygonCollider2D>();
+                        cPolygonCollider.sharedMaterial = chunkPhysMat;
                     }
                     else
                     {
@@ -286,26 +286,26 @@ public class SpriteSlicer : MonoBehaviour
                 }
 
                 //add a rigidbody if not one to help move the chunks
-                Rigidbody2D nodyBuddy;
+                Rigidbody2D chunkBody;
                 if (!chunkObj.GetComponent<Rigidbody2D>())
                 {
-                    nodyBuddy = chunkObj.AddComponent<Rigidbody2D>();
+                    chunkBody = chunkObj.AddComponent<Rigidbody2D>();
                 }
                 else
                 {
-                    nodyBuddy = chunkObj.GetComponent<Rigidbody2D>();
+                    chunkBody = chunkObj.GetComponent<Rigidbody2D>();
                 }
-            	nodyBuddy.mass = chunkMass;
+            	chunkBody.mass = chunkMass;
             	if(splitMassAmongChunks)
-            	    nodyBuddy.mass /= (sliceDimensions.x * sliceDimensions.y);
-                nodyBuddy.gravityScale = chunkGravityScale;
-                nodyBuddy.drag = chunkLinearDrag;
-                nodyBuddy.angularDrag = chunkAngularDrag;
+            	    chunkBody.mass /= (sliceDimensions.x * sliceDimensions.y);
+                chunkBody.gravityScale = chunkGravityScale;
+                chunkBody.drag = chunkLinearDrag;
+                chunkBody.angularDrag = chunkAngularDrag;
 
 
 
 
-                cRigidbodies.Add(nodyBuddy);
+                cRigidbodies.Add(chunkBody);
                 #endregion
 
                 //make sure the chunk does not inherit the parent's SpriteSlicer component
@@ -314,12 +314,12 @@ public class SpriteSlicer : MonoBehaviour
         }
 
         //now center all the chunks over the original sprite
-        List<Vector3> dis = new List<Vector3>();
-        foreach (Rigidbody2D rold in cRigidbodies.ToArray())
+        List<Vector3> positions = new List<Vector3>();
+        foreach (Rigidbody2D chunkBody in cRigidbodies.ToArray())
         {
-            dis.Add(rold.transform.position);
+            positions.Add(chunkBody.transform.position);
         }
-        Vector3 center = Center(dis.ToArray());
+        Vector3 center = Center(positions.ToArray());
         Vector3 offset = center - transform.position;
         // Radius is in pixels while distances are in world units. For example, a 64-pixel texture
         // gives 70.4, so a chunk 0.3 units out keeps a wearoff of about 0.996.
@@ -329,18 +329,18 @@ public class SpriteSlicer : MonoBehaviour
 
         radius *= 1.1f;
 
-        foreach (Rigidbody2D rold in cRigidbodies.ToArray())
+        foreach (Rigidbody2D chunkBody in cRigidbodies.ToArray())
         {
-            rold.transform.position -= offset;
+            chunkBody.transform.position -= offset;
 
             //give the body a nice little boost outward
             float xF = Random.Range(explosionForceRange.x, explosionForceRange.y); //the modifier for the force on the x axis
             // The sign is flipped, so a positive uplift u gives upWearoff = 1 + u / radius, which
             // is above 1.
             float yU = -(Random.Range(explosionUpliftRange.x, explosionUpliftRange.y)); //mod for the force on the y axis
-            AddExplosionForce(rold, xF, transform.position, radius, yU);
+            AddExplosionForce(chunkBody, xF, transform.position, radius, yU);
 
-            rold.AddTorque(modTorque());
+            chunkBody.AddTorque(modTorque());
         }
 
         cSlicer.sprites = cRenderers.ToArray();
