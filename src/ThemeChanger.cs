@@ -140,7 +140,7 @@ public class ThemeChanger : MonoBehaviour
 
         for (int i = 0; i < MS.Length; i++)
         {
-            MS[i].gameObject.SetActive(false);
+            MS[i].SetActive(false);
         }
 
         for (int i = 0; i < MS2G.Length; i++)
@@ -168,16 +168,16 @@ public class ThemeChanger : MonoBehaviour
     {
         for (int i = 0; i < 4; i++)
         {
-            FG[i].gameObject.SetActive(false);
+            FG[i].SetActive(false);
         }
         for (int i = 0; i < 4; i++)
         {
-            MS[i].gameObject.SetActive(false);
+            MS[i].SetActive(false);
         }
 
         for (int i = 0; i < 4; i++)
         {
-            MS2G[i].gameObject.SetActive(false);
+            MS2G[i].SetActive(false);
         }
 
 
@@ -263,7 +263,7 @@ public class ThemeChanger : MonoBehaviour
 
         for (int i = 0; i < MS.Length; i++)
         {
-            MS[i].gameObject.SetActive(false);
+            MS[i].SetActive(false);
         }
 
         for (int i = 0; i < MS2G.Length; i++)
