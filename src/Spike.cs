@@ -25,31 +25,31 @@ public class Spike : MonoBehaviour {
         // ST5 and ST6.
         if (PlayerPrefs.GetInt("ST1") == 1)
         {
-            GetComponent<SpriteRenderer>().color = new Color32(107, 120, 116, 255); ;
+            GetComponent<SpriteRenderer>().color = new Color32(107, 120, 116, 255);
           
         }else if(PlayerPrefs.GetInt("ST2") == 1)
         {
-            GetComponent<SpriteRenderer>().color = new Color32(255, 222, 000, 255);;
+            GetComponent<SpriteRenderer>().color = new Color32(255, 222, 000, 255);
         }
         else if (PlayerPrefs.GetInt("ST3") == 1)
         {
-            GetComponent<SpriteRenderer>().color = new Color32(225, 246, 011, 255); ;
+            GetComponent<SpriteRenderer>().color = new Color32(225, 246, 011, 255);
         }
         else if (PlayerPrefs.GetInt("ST4") == 1)
         {
-            GetComponent<SpriteRenderer>().color = new Color32(187, 052, 085, 255);;
+            GetComponent<SpriteRenderer>().color = new Color32(187, 052, 085, 255);
         }
         else if (PlayerPrefs.GetInt("ST5") == 1)
         {
-            GetComponent<SpriteRenderer>().color = new Color32(255, 222, 000, 255);;
+            GetComponent<SpriteRenderer>().color = new Color32(255, 222, 000, 255);
         }
         else if (PlayerPrefs.GetInt("ST6") == 1)
         {
-            GetComponent<SpriteRenderer>().color = new Color32(255, 222, 000, 255);;
+            GetComponent<SpriteRenderer>().color = new Color32(255, 222, 000, 255);
         }
         else
         {
-            GetComponent<SpriteRenderer>().color = new Color32(255, 222, 000, 255);;
+            GetComponent<SpriteRenderer>().color = new Color32(255, 222, 000, 255);
         }
             
     }
